@@ -85,7 +85,7 @@ namespace Audio
                 else
                 {
                     // 音樂換了
-                    AudioError error = _audioManager.LerpVolume(soundName, 0, 5f);
+                    AudioError error = _audioManager.LerpVolume(_currentMusic, 0, fadeOutDuration);
                     if (error != AudioError.NONE)
                     {
                         Debug.LogError(error);

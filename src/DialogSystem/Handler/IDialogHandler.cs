@@ -1,0 +1,11 @@
+/*
+ * What DialogManager calls on each of its handlers.
+ */
+namespace Launcher.Scripts.DialogSystem.Handler
+{
+    public interface IDialogHandler
+    {
+        void DoStart();
+        void DoHide();
+    }
+}
