@@ -83,9 +83,9 @@ namespace DG.Tweening
 
     public static class ShortcutExtensions
     {
-        public static Tween DOScale(this Transform target, float endValue, float duration)
+        public static Tween DOScale(this Transform target, Vector3 endValue, float duration)
         {
-            return new Tween(target, new Vector3(endValue, endValue, endValue), duration);
+            return new Tween(target, endValue, duration);
         }
     }
 }

@@ -59,6 +59,8 @@ namespace Launcher.Tests
             Assert.True(sources[1].mute);
             audio.StopCurrentMusic();
             Assert.False(sources[1].isPlaying);
+            audio.PlayMusic("bgm2");
+            Assert.True(sources[1].isPlaying);
 
             audio.PlaySoundEffect("click");
             Assert.True(sources[2].isPlaying);

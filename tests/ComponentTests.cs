@@ -24,7 +24,7 @@ namespace Launcher.Tests
             Assert.Equal(1.8f, scaling.transform.localScale.x, 4);
             scaling.OnPointerUp(null);
             Player.RunFrame(0.1f);
-            Assert.InRange(scaling.transform.localScale.x, 0.9f, 0.99f);
+            Assert.InRange(scaling.transform.localScale.x, 2.01f, 2.1f);
             Player.RunFrame(0.1f);
             Assert.Equal(new Vector3(2, 2, 2), scaling.transform.localScale);
 

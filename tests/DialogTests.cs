@@ -48,13 +48,13 @@ namespace Launcher.Tests
             Assert.Equal((Constants.HidePosition, Vector3.zero), (pop.transform.localPosition, dialogs.transform.localPosition));
 
             manager.DoDialogMessage(DialogHandler.EViewId.Id02, "one button");
-            view2.DoHide();
             confirm2.OnPointerClick(new PointerEventData());
-            Assert.Equal(("one button", Vector3.zero), (texts[1].text, view2.transform.localPosition));
+            Assert.Equal(("one button", Constants.HidePosition), (texts[1].text, view2.transform.localPosition));
 
             manager.DoDialogMessage(DialogHandler.EViewId.Id03, "two buttons");
             confirm3.OnPointerClick(new PointerEventData());
-            Assert.Equal(("two buttons", Vector3.zero), (texts[2].text, view3.transform.localPosition));
+            Assert.Equal(("two buttons", Constants.HidePosition), (texts[2].text, view3.transform.localPosition));
+            view3.DoShow();
             cancel3.OnPointerClick(new PointerEventData());
             Assert.Equal(Constants.HidePosition, view3.transform.localPosition);
 

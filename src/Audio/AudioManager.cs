@@ -2,9 +2,10 @@
  * Puts a persistent singleton component in front of an audio service from the AudioManager library
  * and logs any error result other than NONE. Init must run before any playback. It builds audio
  * source wrappers from the settings asset, registers a DefaultAudioManager with the service
- * locator and keeps the service it gets back. The private Play records the last music name, so
- * PlayMusic skips a repeat of it and the current-music methods act on it. Sound effects, delays,
- * pause, mute and stop pass straight through by name.
+ * locator and keeps the service it gets back. The private Play records the last music name that
+ * played without error, so PlayMusic skips a repeat of it and the current-music methods act on it;
+ * StopCurrentMusic clears it. Sound effects, delays, pause, mute and stop pass straight through by
+ * name.
  */
 using System;
 using AudioManager.Core;
@@ -148,8 +149,8 @@ namespace Audio
                 return;
             }
 
-            // Stop leaves _currentMusic set, so a later PlayMusic with the same name does nothing.
             Stop(_currentMusic);
+            _currentMusic = null;
         }
 
         public void PauseCurrentMusic()
@@ -168,10 +169,9 @@ namespace Audio
             if (error != AudioError.NONE)
             {
                 Debug.LogError(error);
+                return;
             }
 
-            // The name is recorded whether or not Play reported an error, so PlayMusic with that
-            // name does nothing afterwards.
             _currentMusic = soundName;
         }
 

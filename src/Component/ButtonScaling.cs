@@ -95,9 +95,9 @@ namespace Launcher.Scripts.Component
                 return;
             }
 
-            // The tween scales all axes toward 1 with an OutBack overshoot; when it completes, the
-            // captured original scale is set exactly.
-            transform.DOScale(1, duration).SetEase(Ease.OutBack).onComplete = () =>
+            // The tween scales back toward the captured original scale with an OutBack overshoot;
+            // when it completes, that scale is set exactly.
+            transform.DOScale(_originalScale, duration).SetEase(Ease.OutBack).onComplete = () =>
             {
                 transform.localScale = _originalScale;
             };

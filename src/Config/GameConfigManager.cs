@@ -65,11 +65,10 @@ namespace Launcher.Scripts.Config
             // before Start hits null.
             _launcher = new Dictionary<string, LauncherVersion>();
             _apps = new Dictionary<string, AppConfig>();
-            if (enablePolling) // 開啟輪詢
-                StartCoroutine(EPolling());
-                
             // 初始化 WaitForSeconds，轉換為秒數
             _waitForSeconds = new WaitForSeconds(pollingIntervalMinutes * 60);
+            if (enablePolling) // 開啟輪詢
+                StartCoroutine(EPolling());
         }
 
         /// <summary>

@@ -1,6 +1,6 @@
 /*
- * Binds the single-button dialog. Confirm calls DoShow, which moves the view to the origin, and
- * the message text is then set.
+ * Binds the single-button dialog. Confirm calls DoHide, which moves the view to
+ * Constants.HidePosition, and the message text is then set.
  */
 using Lobby.DialogSystem.Dialog.Controllers.Base;
 using Launcher.Scripts.DialogSystem.Dialog.Views;
@@ -18,7 +18,7 @@ namespace Launcher.Scripts.DialogSystem.Dialog.Controllers
             // Assigning replaces any action left by an earlier Execute on the same view.
             View.ConfirmAction = () =>
             {
-                View.DoShow();
+                View.DoHide();
             };
             View.SetMessage(Data);
         }

@@ -1,6 +1,6 @@
 /*
- * Binds the two-button dialog. Confirm calls DoShow, which moves the view to the origin, and
- * cancel calls DoHide, which moves it to Constants.HidePosition. The message text is set last.
+ * Binds the two-button dialog. The last confirm binding and cancel both call DoHide, which moves
+ * the view to Constants.HidePosition. The message text is set last.
  */
 using Lobby.DialogSystem.Dialog.Controllers.Base;
 using Launcher.Scripts.DialogSystem.Dialog.Views;
@@ -27,7 +27,7 @@ namespace Launcher.Scripts.DialogSystem.Dialog.Controllers
             };
             View.ConfirmAction = () =>
             {
-                View.DoShow();
+                View.DoHide();
             };
             View.SetMessage(Data);
         }
