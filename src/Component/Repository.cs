@@ -25,28 +25,28 @@ namespace Launcher.Scripts.Component
                 GetComponent<Canvas>().enabled = false;
             }
         }
-        public T Clone<T>(string n, bool instance)
+        public T Clone<T>(string path, bool instance)
         {
             // Transform.Find accepts a slash-separated path to reach nested children below
             // content.
-            Transform trans = this.content.transform.Find(n);
+            Transform trans = this.content.transform.Find(path);
             if (trans == null)
             {
-                Debug.LogError((object)("找不到實體 " + n));
+                Debug.LogError("找不到實體 " + path);
                 throw new ArgumentException("找不到實體");
             }
 
             // The copy is made of the whole GameObject and has no parent; GetComponent returns
             // null if it lacks T.
-            return instance ? Object.Instantiate(((UnityEngine.Component)trans).gameObject).GetComponent<T>() : ((UnityEngine.Component)trans).GetComponent<T>();
+            return instance ? Object.Instantiate(trans.gameObject).GetComponent<T>() : trans.GetComponent<T>();
         }
 
-        public Transform Clone(string n, bool instance)
+        public Transform Clone(string path, bool instance)
         {
-            Transform trans = this.content.transform.Find(n);
+            Transform trans = this.content.transform.Find(path);
             if (trans == null)
             {
-                Debug.LogError((object)("找不到實體 " + n));
+                Debug.LogError("找不到實體 " + path);
                 throw new ArgumentException("找不到實體");
             }
 

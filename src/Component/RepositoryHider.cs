@@ -17,7 +17,7 @@ namespace Launcher.Scripts.Component
         {
             Transform trans = gameObject.transform.Find(path);
             // There is no not-found check here, so a missing path makes the call throw.
-            return instance ? Object.Instantiate(trans).GetComponent<T>() : ((UnityEngine.Component)trans).GetComponent<T>();
+            return instance ? Object.Instantiate(trans).GetComponent<T>() : trans.GetComponent<T>();
         }
     }
 }
