@@ -71,10 +71,9 @@ namespace Launcher.Scripts.Component
             Rect rect = GetComponent<RectTransform>().rect;
             float width = Mathf.Max(rect.width, rect.height);
             float diff = BaseDesignResolution * (1 - size);
-            bool check = width <= BaseDesignResolution;
             // With size 0.8, diff is 30: a 100-unit button scales by 0.8, while a 300-unit one
             // scales by (300-30)/300 = 0.9, losing 30 units like a 150-unit button.
-            _scaleRate = check ? size : (width - diff) / width;
+            _scaleRate = width <= BaseDesignResolution ? size : (width - diff) / width;
             _scaleCache = _originalScale * _scaleRate;
         }
 

@@ -13,7 +13,6 @@ using Launcher.Scripts.Saving;
 using Launcher.Utils;
 using Fenranor.AddressableBridge;
 using Fenranor.Infrastructure.SceneManagement;
-using Fenranor.Infrastructure.Singleton;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -38,8 +37,8 @@ namespace Launcher.Scripts.Domain.Intro
         private void Awake()
         {
             GameConfigManager.DetectResolution();
-            var r = UserSaving.GetResolution();
-            Screen.SetResolution(r.x, r.y, UserSaving.GetFullScreen());
+            var resolution = UserSaving.GetResolution();
+            Screen.SetResolution(resolution.x, resolution.y, UserSaving.GetFullScreen());
             // Runs in Awake so devMode is final before Start reads it.
             CheckDevMode();
         }
@@ -76,7 +75,7 @@ namespace Launcher.Scripts.Domain.Intro
             GameConfigManager.Instance.onVersionCheckSuccessful -= VersionCheckResult;
             Debug.LogFormat("Get application version: {0}", Application.version);
             var versionInfo = GameConfigManager.Instance.GetLauncherVersion(Constants.PlatformName());
-            FNSingletonBehaviorBase<AddressableBridge>.Instance.SetCustomUrl(addressableSplitLabel, versionInfo.addressable, ".json");
+            AddressableBridge.Instance.SetCustomUrl(addressableSplitLabel, versionInfo.addressable, ".json");
             // Exact string equality. For example, "1.2.0" against "1.2.0" loads the next scene,
             // while "1.2.1" or "1.2" against "1.2.0" shows the prompt.
             if (versionInfo.version.Equals(Application.version))
@@ -91,7 +90,7 @@ namespace Launcher.Scripts.Domain.Intro
 
         private void GoNextScene()
         {
-            FNSingletonBehaviorBase<LoadingSceneManager>.Instance.Load(Share.CustomScene.PreloadScene, LoadSceneMode.Single);
+            LoadingSceneManager.Instance.Load(CustomScene.PreloadScene, LoadSceneMode.Single);
         }
 
         private void CheckDevMode()

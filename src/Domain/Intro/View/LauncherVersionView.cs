@@ -43,8 +43,7 @@ namespace Launcher.Scripts.Domain.Intro.View
         /// </summary>
         private string GetLan()
         {
-            var sr = Application.systemLanguage;
-            switch (sr)
+            switch (Application.systemLanguage)
             {
                 case SystemLanguage.English:
                     return messageLanEn;
